@@ -11,7 +11,7 @@ using System.Web;
 
 namespace LabelPrint.Core.Library
 {
-    public class CommonFuncs
+    public static class CommonFuncs
     {
         #region Security
         private const string CryptKey = "YOUR_CRYPT_KEY";
@@ -99,7 +99,7 @@ namespace LabelPrint.Core.Library
         /// <summary>
         /// Matching ignores case, and any verb outside the listed ones falls back to GET.
         /// </summary>
-        public static HttpMethod ConvHttpMethod(string verb)
+        public static HttpMethod ConvHttpMethod(this string verb)
         {
             HttpMethod method = HttpMethod.Get;
 
@@ -182,7 +182,7 @@ namespace LabelPrint.Core.Library
         /// <summary>
         /// Uses the current culture for the month name, so "MMM" differs by locale.
         /// </summary>
-        public static string DateTimeFormating(DateTime dt)
+        public static string DateTimeFormating(this DateTime dt)
         {
             return dt.ToString("dd-MMM-yyyy HH:mm");
         }
@@ -191,7 +191,7 @@ namespace LabelPrint.Core.Library
         /// A null object is false; any other object counts as a date only if its ToString output
         /// parses.
         /// </summary>
-        public static bool IsDatetime(object dt)
+        public static bool IsDatetime(this object dt)
         {
             try
             {
