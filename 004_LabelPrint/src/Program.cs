@@ -2,6 +2,12 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using Microsoft.VisualBasic;
+using System.IO;
+using System.Windows.Forms;
+using LabelPrint.Core.JsonLib;
+using LabelPrint.Core.Library;
+using LabelPrint.Model.ConfigModel;
+using LabelPrint.Views;
 
 namespace LabelPrint
 {
@@ -11,7 +17,8 @@ namespace LabelPrint
         public static extern int FindExecutable(string lpFile,
             string lpDirectory, System.Text.StringBuilder lpResult);
 
-        public static void Main ()
+        [STAThread]
+        public static void Main (string[] args)
         {
 
             //呼出し対象の拡張子
@@ -36,6 +43,15 @@ namespace LabelPrint
             {
                 Console.WriteLine("失敗しました。");
             }
+
+            // The saved service settings (written by ApiConfigService.SaveApiConfig) come back first.
+            string saved = FileIO.ReadTextFile(Path.Combine(FileIO.UserDataPath, "APIConfig.json"));
+            Vars.gApiConfig = new JsonUtility<ServiceConfig>().JsonToEntity(saved) ?? Vars.gApiConfig;
+
+            // The first argument names the tab: Label, Template or API; Template when none.
+            Vars.TabIndexEnum tab = Vars.TabIndexEnum.Template;
+            if (args.Length > 0) Enum.TryParse(args[0], true, out tab);
+            Application.Run(new LabelForm(tab));
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using Microsoft.Web.WebView2.Core;
 using static LabelPrint.Core.Library.Vars;
 using LabelPrint.Services;
 using LabelPrint.Library;
-using LabelPrint.Model.SyncHubModel;
 
 namespace LabelPrint.Views
 {
@@ -38,6 +37,12 @@ namespace LabelPrint.Views
                 // CoreWebView2, and WebView2 leaves that null until its core exists.
                 await commonutils.ConfigDataDirectory(wvTemplate);
                 await commonutils.ConfigDataDirectory(wvLabel);
+                await commonutils.ConfigDataDirectory(wvprint);
+                // The service's templates are merged into the local ones once the service is configured.
+                if (await commonutils.EnsureConfiguration(this, rtxthtml, true, false))
+                {
+                    await LqSync.SyncTemplates(apisvc);
+                }
                 // Selecting the first node lets AfterSelect show its details. An empty tree
                 // instead gets its buttons disabled and is refilled by DisplayTemplate.
                 if (pnlgrptemplate.Visible && tvtemplate.SelectedNode == null && tvtemplate.Nodes.Count > 0)
