@@ -26,7 +26,7 @@ static int read_default(const char *root, const char *key, char *out, size_t len
     FILE *f;
 
     snprintf(path, sizeof path, "%s/ClassesRoot/%s/values.xml", root, key);
-    for (p = path + strlen(root); *p; p++)
+    for (p = path + strlen(root) + strlen("/ClassesRoot/"); *p; p++)
         *p = (char)tolower((unsigned char)*p);
     if (!(f = fopen(path, "r")))
         return 0;

@@ -337,7 +337,7 @@ namespace LabelPrint.Services
             var lbFieldByTemplate = TemplateBinding.BindAPIResposeToHtml(ref content, resobj);
             labelFields.AddRange(lbFieldByTemplate);
 
-            string myPattern = @"\{\{[\S^}]*\}\}";
+            string myPattern = @"\{\{[^\s}]*\}\}";
             var movieMatches = LqParser.ParseString(content, myPattern);
             if (movieMatches.Count == 0 && labelFields.Count == 0)
                 return content;
@@ -583,7 +583,7 @@ namespace LabelPrint.Services
         {
             try
             {
-                var reference = CommonFuncs.GenReference(templateName);
+                var configId = await TemplateNameToID(templateName);
                 // Here does not matter which entity to use to do automap to FieldEntity
                 IAPIProc<FieldEntity> apiProc = new APIProcCALRALIA<FieldEntity>();
 
@@ -595,7 +595,7 @@ namespace LabelPrint.Services
                     Content_Type = "application/x-www-form-urlencoded",
                     KVP = new Dictionary<string, string>
                     {
-                        { "record", "{\"configID\":" + reference + "}" }
+                        { "record", "{\"configID\":" + configId + "}" }
                     }
                 };
                 var response = await apiProc.SendRequest(_serviceDS);
