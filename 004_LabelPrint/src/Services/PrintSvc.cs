@@ -55,8 +55,6 @@ namespace LabelPrint.Services
             // printers are not synced here.
             await LqSync.SyncPrinterConfigDb(null, true, false, false, true);
 
-            LQPrinterBase lqpb = commonutils.GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot);            
-
             try
             {
                 if (templatename.Length == 0)
@@ -80,6 +78,8 @@ namespace LabelPrint.Services
                     return false;
                 }
 
+                // Looked up after the check, which may have created the depot's entry.
+                LQPrinterBase lqpb = commonutils.GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot);
                 printername = lqpb.Labels[templatename].PrinterName;
                 printersetting.PrinterName = printername; // set target printer
 
