@@ -488,6 +488,8 @@ namespace LabelPrint.Views
             // 
             // LabelForm
             // 
+            // The font that AutoScaleDimensions (7, 15) stands for; Mono's smaller default shrinks the buttons below their text.
+            this.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(376, 513);
