@@ -15,7 +15,7 @@ namespace LabelPrint.Views
 
         #region Windows Form Designer generated code
         private System.Windows.Forms.Label lblHeader;
-        private System.Windows.Forms.TableLayoutPanel tblPrinters;
+        private System.Windows.Forms.Panel pnlPrinters;
         private System.Windows.Forms.Panel pnlButtons;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;
@@ -23,7 +23,7 @@ namespace LabelPrint.Views
         private void InitializeComponent()
         {
             this.lblHeader = new System.Windows.Forms.Label();
-            this.tblPrinters = new System.Windows.Forms.TableLayoutPanel();
+            this.pnlPrinters = new System.Windows.Forms.Panel();
             this.pnlButtons = new System.Windows.Forms.Panel();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -37,13 +37,12 @@ namespace LabelPrint.Views
             this.lblHeader.Size = new System.Drawing.Size(372, 25);
             this.lblHeader.Text = "Template / Printer / Feed";
             // 
-            // tblPrinters
+            // pnlPrinters
             // 
-            this.tblPrinters.AutoScroll = true;
-            this.tblPrinters.ColumnCount = 3;
-            this.tblPrinters.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tblPrinters.Name = "tblPrinters";
-            this.tblPrinters.TabIndex = 0;
+            this.pnlPrinters.AutoScroll = true;
+            this.pnlPrinters.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlPrinters.Name = "pnlPrinters";
+            this.pnlPrinters.TabIndex = 0;
             // 
             // pnlButtons
             // 
@@ -76,7 +75,7 @@ namespace LabelPrint.Views
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(372, 300);
-            this.Controls.Add(this.tblPrinters);
+            this.Controls.Add(this.pnlPrinters);
             this.Controls.Add(this.lblHeader);
             this.Controls.Add(this.pnlButtons);
             this.Name = "PrinterConfigForm";

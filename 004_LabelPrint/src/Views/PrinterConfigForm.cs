@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LabelPrint.Core.Library;
@@ -29,20 +30,22 @@ namespace LabelPrint.Views
             Vars.gPrinterConfig.Printers = Vardefs.InstalledPrinters();
             LQPrinterBase current = commonutils.GetLQPrinterBaseByDepot(LabelQueue);
 
+            int y = 5;
             foreach (Template tp in Vars.gPrinterConfig.Templates)
             {
-                var cboPrinter = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200, Name = tp.TemplateName };
+                var cboPrinter = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Name = tp.TemplateName, Location = new Point(125, y), Width = 150 };
                 cboPrinter.Items.Add(string.Empty);
                 cboPrinter.Items.AddRange(Vars.gPrinterConfig.Printers.ToArray());
-                var txtFeed = new TextBox { Width = 100 };
+                var txtFeed = new TextBox { Location = new Point(285, y), Width = 75 };
                 if (current != null && current.Labels.TryGetValue(tp.TemplateName, out PrinterBase assigned))
                 {
                     cboPrinter.SelectedItem = Vars.gPrinterConfig.Printers.Contains(assigned.PrinterName) ? assigned.PrinterName : string.Empty;
                     txtFeed.Text = assigned.Feed;
                 }
-                tblPrinters.Controls.Add(new Label { Text = tp.TemplateName, AutoSize = true, Anchor = AnchorStyles.Left });
-                tblPrinters.Controls.Add(cboPrinter);
-                tblPrinters.Controls.Add(txtFeed);
+                pnlPrinters.Controls.Add(new Label { Text = tp.TemplateName, Location = new Point(12, y + 3), Width = 110 });
+                pnlPrinters.Controls.Add(cboPrinter);
+                pnlPrinters.Controls.Add(txtFeed);
+                y += 30;
             }
         }
 
@@ -52,11 +55,11 @@ namespace LabelPrint.Views
             {
                 btnOK.Enabled = false;
                 var entry = new LQPrinterBase { LabelQueue = LabelQueue };
-                for (int i = 0; i + 2 < tblPrinters.Controls.Count; i += 3)
+                for (int i = 0; i + 2 < pnlPrinters.Controls.Count; i += 3)
                 {
-                    var cboPrinter = (ComboBox)tblPrinters.Controls[i + 1];
+                    var cboPrinter = (ComboBox)pnlPrinters.Controls[i + 1];
                     if (string.IsNullOrEmpty(cboPrinter.Text)) continue;
-                    entry.Labels[cboPrinter.Name] = new PrinterBase { PrinterName = cboPrinter.Text, Feed = tblPrinters.Controls[i + 2].Text };
+                    entry.Labels[cboPrinter.Name] = new PrinterBase { PrinterName = cboPrinter.Text, Feed = pnlPrinters.Controls[i + 2].Text };
                 }
 
                 List<LQPrinterBase> lqprinters = Vars.gPrinterConfig.LQPrinters;
