@@ -4,7 +4,9 @@
 // (config, labelqueue, xref) {table}/many, {table}/{id}, {table}/one/{id}, {table}/create,
 // {table}/update and {table}/delete. Every answer is the envelope {success, message, data}.
 // Start: bash stubs/LabelQueueService/run.sh [https://localhost:PORT] (README).
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -15,7 +17,8 @@ builder.WebHost.ConfigureKestrel(kestrel => kestrel.ConfigureHttpsDefaults(https
 var app = builder.Build();
 
 var data = JsonNode.Parse(File.ReadAllText(Path.Combine(root, "data.json")))!.AsObject();
-var tokens = new HashSet<string>();
+// Tokens are derived from the user's credentials, so they stay valid when the stand-in restarts.
+byte[] tokenKey = Encoding.UTF8.GetBytes("label-queue stand-in");
 var gate = new object();
 
 app.Map("/api/index.php/{**path}", async (HttpContext ctx, string? path) =>
@@ -32,7 +35,7 @@ JsonObject Handle(IQueryCollection query, string[] parts, IFormCollection? form)
 {
     if (parts is ["auth", "login"])
         return SignIn(form?["username"].ToString(), form?["password"].ToString());
-    if (!tokens.Contains(query["token"].ToString()))
+    if (!data["users"]!.AsArray().OfType<JsonObject>().Any(u => TokenOf(u) == query["token"].ToString()))
         return Fail("Token not found or expired");
     if (parts[0] == "users" || data[parts[0]] is not JsonArray table)
         return Fail($"Unknown table '{parts[0]}'");
@@ -80,11 +83,9 @@ JsonObject SignIn(string? username, string? password)
     if (user == null)
         return Fail("Invalid username or password");
 
-    string token = Guid.NewGuid().ToString("N");
-    tokens.Add(token);
     return Ok(new JsonObject
     {
-        ["access_token"] = token,
+        ["access_token"] = TokenOf(user),
         ["refresh_token"] = Guid.NewGuid().ToString("N"),
         ["cuser"] = user["cuser"]?.DeepClone(),
         ["token_type"] = "bearer",
@@ -113,6 +114,9 @@ JsonObject Select(JsonObject row, string select)
     }
     return result;
 }
+
+string TokenOf(JsonObject user) =>
+    Convert.ToHexString(HMACSHA256.HashData(tokenKey, Encoding.UTF8.GetBytes(Text(user["username"]) + ":" + Text(user["password"]))))[..32].ToLowerInvariant();
 
 JsonObject? Find(JsonArray table, string key, string? id) =>
     table.OfType<JsonObject>().FirstOrDefault(row => Text(row[key]) == id);
