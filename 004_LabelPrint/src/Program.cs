@@ -49,8 +49,7 @@ namespace LabelPrint
             Vars.gApiConfig = new JsonUtility<ServiceConfig>().JsonToEntity(saved) ?? Vars.gApiConfig;
 
             // The first argument names the tab: Label, Template or API; Template when none.
-            Vars.TabIndexEnum tab = Vars.TabIndexEnum.Template;
-            if (args.Length > 0) Enum.TryParse(args[0], true, out tab);
+            if (args.Length == 0 || !Enum.TryParse(args[0], true, out Vars.TabIndexEnum tab)) tab = Vars.TabIndexEnum.Template;
             Application.Run(new LabelForm(tab));
         }
 
