@@ -59,7 +59,7 @@ namespace LabelPrint.Tests
             var row = new Labelqueuebase { labelqueueID = "7", companyname = "ACME", productname = "DVD", labeltype = "lib1", title = "Film", depot = "north", printed = "0" };
             var resp = new DataMapper().MapAPIResponse(new[] { row }).Single();
             Assert.Equal(("7", "ACME", "DVD", "lib1", "Film", "north", "0"), (resp.QueueID, resp.Client, resp.Product, resp.TemplateName, resp.Title, resp.Depot, resp.Printed));
-            Assert.Same(resp.GetType(), CommonFuncs.ConvCalraliaAPIResp(new[] { row }).Single().GetType());
+            Assert.Equal("7", CommonFuncs.ConvCalraliaAPIResp(new[] { row }).Single().QueueID);
         }
 
         [Fact]

@@ -132,7 +132,7 @@ namespace LabelPrint.Tests
         public async Task LabelQueueIsListedMarkedPrintedAndBound()
         {
             var api = new ApiServiceBase<FieldEntity>();
-            Assert.Equal(new[] { "north", "south", "PAL" }.Take(2), (await api.GetQueueNames()).Take(2));
+            Assert.Equal(new[] { "north", "south" }, await api.GetQueueNames());
 
             var unprinted = (await api.GetQueues(queuename: "south")).ToList();
             Assert.Equal(new[] { "3" }, unprinted.Select(q => q.QueueID));
