@@ -18,7 +18,7 @@ fi
 cert=stubs/LabelQueueService/cert
 if [ ! -f "$cert/localhost.crt" ]; then
   mkdir -p "$cert"
-  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=LabelPrint Test CA" \
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=LabelPrint Test CA $(openssl rand -hex 4)" \
     -addext "basicConstraints=critical,CA:true" -addext "keyUsage=critical,keyCertSign,cRLSign" \
     -keyout "$cert/ca.key" -out "$cert/ca.crt" 2>/dev/null
   openssl req -newkey rsa:2048 -nodes -subj "/CN=localhost" -keyout "$cert/localhost.key" -out "$cert/localhost.csr" 2>/dev/null
@@ -26,8 +26,9 @@ if [ ! -f "$cert/localhost.crt" ]; then
   openssl x509 -req -in "$cert/localhost.csr" -CA "$cert/ca.crt" -CAkey "$cert/ca.key" -CAcreateserial \
     -days 3650 -extfile "$cert/ext.cnf" -out "$cert/localhost.crt" 2>/dev/null
 fi
-if ! cmp -s "$cert/ca.crt" /usr/local/share/ca-certificates/labelprint-test-ca.crt; then
-  cp "$cert/ca.crt" /usr/local/share/ca-certificates/labelprint-test-ca.crt
+trusted=/usr/local/share/ca-certificates/labelprint-test-ca-$(openssl x509 -noout -hash -in "$cert/ca.crt").crt
+if [ ! -f "$trusted" ]; then
+  cp "$cert/ca.crt" "$trusted"
   update-ca-certificates >/dev/null 2>&1
 fi
 
