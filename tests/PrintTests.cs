@@ -31,6 +31,8 @@ namespace LabelPrint.Tests
             north.Labels["lib1"] = new PrinterBase { PrinterName = "LabelPDF" };
             north.Labels["lib2"] = new PrinterBase { PrinterName = "NoSuchPrinter" };
             await new ApiServiceBase<Template>().CreatePrinterConfig(new List<LQPrinterBase> { north });
+            // Printers listed and both templates assigned: EnsurePrinterConfig has nothing to ask.
+            Vars.gPrinterConfig.Printers = new List<string> { "LabelPDF" };
 
             using (var form = new Form())
             using (var status = new RichTextBox())

@@ -72,13 +72,15 @@ namespace LabelPrint.Services
                 printersetting.MarginRight = 0;
                 printersetting.MediaSize = CoreWebView2PrintMediaSize.Custom;
 
-                // API checks are off here, so only the printer configuration is verified.
-                if (!await commonutils.EnsureConfiguration(fm, rtxt, false))
+                // API checks are off here, so only the printer configuration is verified, then
+                // this template's assignment.
+                if (!await commonutils.EnsureConfiguration(fm, rtxt, false)
+                    || !await commonutils.EnsurePrinterConfig(templatename, fm, rtxt))
                 {
                     return false;
                 }
 
-                // Looked up after the check, which may have created the depot's entry.
+                // Looked up after the checks, whose printer dialog replaces the depot's entry.
                 LQPrinterBase lqpb = commonutils.GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot);
                 printername = lqpb.Labels[templatename].PrinterName;
                 printersetting.PrinterName = printername; // set target printer
