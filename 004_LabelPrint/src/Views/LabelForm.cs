@@ -41,7 +41,18 @@ namespace LabelPrint.Views
                 // The service's templates are merged into the local ones once the service is configured.
                 if (await commonutils.EnsureConfiguration(this, rtxthtml, true, false))
                 {
-                    await LqSync.SyncTemplates(apisvc);
+                    try
+                    {
+                        await LqSync.SyncTemplates(apisvc);
+                    }
+                    catch (UnauthorizedAccessException)
+                    {
+                        // The refused token has been cleared, so the check asks to sign in again.
+                        if (await commonutils.EnsureConfiguration(this, rtxthtml, true, false))
+                        {
+                            await LqSync.SyncTemplates(apisvc);
+                        }
+                    }
                 }
                 // Selecting the first node lets AfterSelect show its details. An empty tree
                 // instead gets its buttons disabled and is refilled by DisplayTemplate.
