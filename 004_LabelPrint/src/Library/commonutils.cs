@@ -317,10 +317,10 @@ namespace LabelPrint.Library
                 }
             }
 
-            // If the template is still unassigned, the check runs again without form or text box,
+            // If the template is still unassigned, the check runs again with the same form and text box,
             // so the prompt repeats until it is assigned or the user answers No.
             return GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot).Labels
-                .ContainsKey(templatename) || await EnsurePrinterConfig(templatename);
+                .ContainsKey(templatename) || await EnsurePrinterConfig(templatename, fm, rtxt);
         }
 
         /// <summary>
