@@ -99,12 +99,22 @@ namespace LabelPrint.Tests
                 var sent = Echo(await api.SendRequest(At("echo", "PUT"), new FieldEntity { Key = "y" }));
                 Assert.Equal(("PUT", "y"), (sent.Key, JsonConvert.DeserializeObject<FieldEntity>(sent.Value).Key));
 
-                var basic = await new APIProc<UserCredential>().AuthenticationBasic(new ServiceDS { Uri = url + "echo", AuthScheme = "Basic" },
-                    new UserCredential { username = "ab", password = "cd" });
+                var basicApi = new APIProc<UserCredential>();
+                var user = new UserCredential { username = "ab", password = "cd" };
+                var basic = await basicApi.AuthenticationBasic(new ServiceDS { Uri = url + "echo", AuthScheme = "Basic", Accept = "" }, user);
                 Assert.Equal("Basic YWI6Y2Q=", Echo(basic).Type);
 
-                Assert.Null(await api.GetRequest(At("denied")));
-                Assert.Equal(string.Empty, await api.GetRequestJson(At("denied")));
+                // A 401 is passed on: raised by the reads, as the status of the others.
+                await Assert.ThrowsAsync<UnauthorizedAccessException>(() => api.GetRequest(At("denied")));
+                await Assert.ThrowsAsync<UnauthorizedAccessException>(() => api.GetRequestJson(At("denied")));
+                Assert.Equal(HttpStatusCode.Unauthorized, (await api.SendRequest(At("denied", "PUT"), null)).StatusCode);
+                Assert.Equal(HttpStatusCode.Unauthorized, (await basicApi.AuthenticationBasic(new ServiceDS { Uri = url + "denied", AuthScheme = "Basic" }, user)).StatusCode);
+
+                // The token client: a 401 on a request that carried a token clears it too.
+                Vars.gApiConfig.AuthCode = "expired";
+                await Assert.ThrowsAsync<UnauthorizedAccessException>(() =>
+                    new APIProcCALRALIA<FieldEntity>().GetRequestJson(new ServiceDS { Uri = url + "denied", AuthCode = "expired" }));
+                Assert.Equal(string.Empty, Vars.gApiConfig.AuthCode);
                 listener.Stop();
             }
         }

@@ -86,10 +86,8 @@ namespace APIClient.Library
                         await client.SendAsync(request).ContinueWith((respTask) =>
                         {
                             HttpResponseMessage response = respTask.Result;
-                            // Unauthorized is raised only when no auth code was sent. A 401 on a
-                            // request that carried a code just gives an empty result.
-                            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized &&
-                                string.IsNullOrEmpty(ds.AuthCode))
+                            // A 401 raises Unauthorized, with or without an auth code sent.
+                            if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                             {
                                 throw new UnauthorizedAccessException();
                             }
@@ -106,9 +104,13 @@ namespace APIClient.Library
                     return retv;
                 }
             }
+            catch (UnauthorizedAccessException)
+            {
+                throw;
+            }
             catch
             {
-                // Any exception, including network errors, ends as an empty string.
+                // Any other exception, including network errors, ends as an empty string.
                 return string.Empty;
             }
         }
@@ -172,6 +174,7 @@ namespace APIClient.Library
         public async Task<HttpResponseMessage> SendRequest(ServiceDS ds, T ent)
         {
             string retv = string.Empty;
+            var status = System.Net.HttpStatusCode.OK;
 
             StringContent content = null;
 
@@ -198,16 +201,16 @@ namespace APIClient.Library
                         await client.SendAsync(request).ContinueWith((respTask) =>
                         {
                             HttpResponseMessage response = respTask.Result;
+                            status = response.StatusCode;
                             retv = response.Content.ReadAsStringAsync().Result;
                         });
                     }
 
-                    // The status is always OK whatever the server answered; the body is the raw
-                    // response text.
+                    // The status is the server's; the body is the raw response text.
                     return new HttpResponseMessage
                     {
                         Content = new StringContent(retv),
-                        StatusCode = System.Net.HttpStatusCode.OK
+                        StatusCode = status
                     };
                 }
             }
@@ -226,9 +229,13 @@ namespace APIClient.Library
         public async Task<HttpResponseMessage> AuthenticationBasic(ServiceDS ds, T ent)
         {
             string retv = string.Empty;
+            var status = System.Net.HttpStatusCode.OK;
 
             try
             {
+                if (string.IsNullOrEmpty(ds.Accept))
+                    ds.Accept = "application/json";
+
                 using (HttpClient client = new HttpClient())
                 {
                     client.DefaultRequestHeaders.Accept.Clear();
@@ -250,6 +257,7 @@ namespace APIClient.Library
                         await client.SendAsync(request).ContinueWith((respTask) =>
                         {
                             HttpResponseMessage response = respTask.Result;
+                            status = response.StatusCode;
                             retv = response.Content.ReadAsStringAsync().Result;
                         });
                     }
@@ -257,7 +265,7 @@ namespace APIClient.Library
                     return new HttpResponseMessage
                     {
                         Content = new StringContent(retv),
-                        StatusCode = System.Net.HttpStatusCode.OK
+                        StatusCode = status
                     };
                 }
             }

@@ -108,8 +108,8 @@ namespace APIClient.Library
                         await client.SendAsync(request).ContinueWith((respTask) =>
                          {
                              HttpResponseMessage response = respTask.Result;
-                             if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized &&
-                                string.IsNullOrEmpty(ds.AuthCode))
+                             // A 401 means the token is missing or expired, whether one was sent or not.
+                             if (response.StatusCode == System.Net.HttpStatusCode.Unauthorized)
                              {
                                  throw new UnauthorizedAccessException("Token not found or expired!");
                              }
@@ -186,9 +186,9 @@ namespace APIClient.Library
                     if (!string.IsNullOrEmpty(ds.AuthCode)) // ensure auth is not null
                     {
                         client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue(ds.AuthScheme, ds.AuthCode);
-                        // Only trailing slashes are trimmed here, and the token is appended
-                        // without URL encoding, unlike in GetRequestJson.
-                        ds.Uri = ds?.Uri?.TrimEnd('/') + "/?token=" + ds?.AuthCode;                       
+                        // Only trailing slashes are trimmed here; the token is URL-encoded, as in
+                        // GetRequestJson.
+                        ds.Uri = ds?.Uri?.TrimEnd('/') + "/?token=" + System.Web.HttpUtility.UrlEncode(ds?.AuthCode);
                     }
 
                     if (ds?.KVP != null)
@@ -220,13 +220,15 @@ namespace APIClient.Library
                             var resp = JsonConvert.DeserializeObject<CalraliaResp>(retv);
 
                             issuccess = resp?.success == true;
+                            // A reply without an envelope or message fails with an empty message.
+                            string message = resp?.message ?? string.Empty;
 
                             // A failure message longer than Vars.CMessageCutoff is cut and gets
                             // "..." appended. With a cutoff of 50, an 80-character message becomes
                             // its first 50 characters plus "...".
                             retv = issuccess ? resp.data.ToString() :
-                                resp.message.Length <= Vars.CMessageCutoff ? resp.message :
-                                resp.message.Substring(0, Vars.CMessageCutoff) + "...";
+                                message.Length <= Vars.CMessageCutoff ? message :
+                                message.Substring(0, Vars.CMessageCutoff) + "...";
 
                         response = new HttpResponseMessage
                         {
@@ -276,7 +278,7 @@ namespace APIClient.Library
                         if (!string.IsNullOrEmpty(ds.AuthCode)) // ensure auth is not null
                         {
                             request.Headers.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue(ds.AuthScheme, ds.AuthCode);                            
-                            ds.Uri = ds.Uri + "/?token=" + ds.AuthCode;
+                            ds.Uri = ds.Uri.TrimEnd('/') + "/?token=" + System.Web.HttpUtility.UrlEncode(ds.AuthCode);
                         }
 
                         // KVP content replaces any entity body set above.
@@ -303,17 +305,17 @@ namespace APIClient.Library
                             HttpResponseMessage response = respTask.Result;
                             response.EnsureSuccessStatusCode(); // if not successful, exception is thrown
 
-                            // Any other 2xx status leaves retv empty and issuccess false, which
-                            // gives a 400 with an empty body.
-                            if (response.StatusCode == System.Net.HttpStatusCode.OK)
+                            // Every 2xx status reads the envelope.
+                            if (response.IsSuccessStatusCode)
                             {
                                 retv = response.Content.ReadAsStringAsync().Result;
                                 var resp = JsonConvert.DeserializeObject<CalraliaResp>(retv);
                                 issuccess = resp?.success == true;
+                                string message = resp?.message ?? string.Empty;
 
                                 retv = issuccess ? resp.data.ToString() :
-                                resp.message.Length <= Vars.CMessageCutoff ? resp.message :
-                                resp.message.Substring(0, Vars.CMessageCutoff) + "...";
+                                message.Length <= Vars.CMessageCutoff ? message :
+                                message.Substring(0, Vars.CMessageCutoff) + "...";
                             }
                         });
                     }
@@ -341,9 +343,13 @@ namespace APIClient.Library
         public async Task<HttpResponseMessage> AuthenticationBasic(ServiceDS ds, T ent)
         {
             string retv = string.Empty;
+            var status = System.Net.HttpStatusCode.OK;
 
             try
             {
+                if (string.IsNullOrEmpty(ds.Accept))
+                    ds.Accept = "application/json";
+
                 using (HttpClient client = new HttpClient())
                 {
                     client.DefaultRequestHeaders.Accept.Clear();
@@ -363,16 +369,16 @@ namespace APIClient.Library
                         await client.SendAsync(request).ContinueWith((respTask) =>
                         {
                             HttpResponseMessage response = respTask.Result;
+                            status = response.StatusCode;
                             retv = response.Content.ReadAsStringAsync().Result;
                         });
                     }
 
-                    // The status is OK whatever the server answered; the caller has to read the
-                    // body to tell.
+                    // The status is the server's.
                     return new HttpResponseMessage
                     {
                         Content = new StringContent(retv),
-                        StatusCode = System.Net.HttpStatusCode.OK
+                        StatusCode = status
                     };
                 }
             }
