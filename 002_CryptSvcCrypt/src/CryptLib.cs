@@ -59,16 +59,17 @@ namespace CryptSvc.Crypt
 
                 return encSignature;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return "Error: "+e.Message;
+                // Null, not a text: a refusal or bad input must not pass for a result.
+                return null;
             }
         }
 
         public string Decrypt(string message)
         {
             string decSignature = String.Empty;
-            byte[] cmd = new byte[message.Length];
+            byte[] cmd = new byte[message?.Length ?? 0];
 
             try
             {
@@ -89,9 +90,10 @@ namespace CryptSvc.Crypt
 
                 return decSignature;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return "Error: "+e.Message;
+                // Null, not a text: a refusal or bad input must not pass for a result.
+                return null;
             }
         }
 

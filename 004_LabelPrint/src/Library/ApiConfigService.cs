@@ -54,7 +54,8 @@ namespace LabelPrint.Library
 
         /// <summary>
         /// Signs in again with the stored username and decrypted password. On success the token
-        /// goes into Vars.gApiConfig.AuthCode and is saved. Returns false when no token comes back.
+        /// goes into Vars.gApiConfig.AuthCode and is saved. Returns false when the password can't be
+        /// decrypted or no token comes back.
         /// </summary>
         public async Task<bool> RefreshToken()
         {
@@ -63,6 +64,11 @@ namespace LabelPrint.Library
                 username = Vars.gApiConfig.Username,
                 password = Crypt.Decrypt(Vars.gApiConfig.Password),
             };
+            // Null: CryptLib refused or could not decrypt, so there is no password to sign in with.
+            if (user.password == null)
+            {
+                return false;
+            }
 
             string authUri = CommonFuncs.ConstructUri(Vars.gApiConfig.APIBaseUri, Vars.gApiConfig.APIAuthRoute);
             JWT jwt = await AuthenticateUser(user, authUri);
