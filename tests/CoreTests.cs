@@ -23,20 +23,21 @@ namespace LabelPrint.Tests
         public void CryptLibRefusesWithoutItsAccessKey()
         {
             var crypt = new CryptLib("CRYPT_KEY_PLACEHOLDER");
-            Assert.StartsWith("Error: Unauthorized use", crypt.Encrypt("secret"));
-            Assert.StartsWith("Error: Unauthorized use", crypt.Decrypt("c2VjcmV0"));
-            Assert.StartsWith("Error:", CommonFuncs.CryptEnc("secret"));
+            Assert.Null(crypt.Encrypt("secret"));
+            Assert.Null(crypt.Decrypt("c2VjcmV0"));
+            Assert.Null(crypt.Decrypt(null));
+            Assert.Null(CommonFuncs.CryptEnc("secret"));
         }
 
         [Fact]
         public void TemplateBindingFillsMappedAndRawNamesAndReportsMissingFields()
         {
-            string html = "{{Title}} {{labelqueue.Client}} {{Product}}/{{library.Product}} {{Date}} {{SubTitle}} [{{Printer}}]";
-            var resp = new APIResponse<FieldEntity> { Title = "Film", Client = "ACME", Product = "DVD", Date = new DateTime(2024, 3, 5, 14, 7, 0) };
+            string html = "{{Title}} {{labelqueue.Client}} {{Product}}/{{library.Product}} {{Date}} {{SubTitle}} [{{Printer}}] {{companyname}} {{library.Depot}} {Barcode}";
+            var resp = new APIResponse<FieldEntity> { Title = "Film", Client = "ACME", Product = "DVD", Date = new DateTime(2024, 3, 5, 14, 7, 0), Depot = "north", Barcode = "490" };
 
             List<string> missing = TemplateBinding.BindAPIResposeToHtml(ref html, resp);
 
-            Assert.Equal($"Film ACME DVD/DVD {new DateTime(2024, 3, 5, 14, 7, 0):dd-MMM-yyyy HH:mm} {{{{SubTitle}}}} []", html);
+            Assert.Equal($"Film ACME DVD/DVD {new DateTime(2024, 3, 5, 14, 7, 0):dd-MMM-yyyy HH:mm} {{{{SubTitle}}}} [] ACME north 490", html);
             Assert.Equal(new[] { Vars.CLibrary + ".SubTitle" }, missing);
         }
 
@@ -45,6 +46,7 @@ namespace LabelPrint.Tests
         {
             Assert.Equal("https://host:1/api/index.php/config/many", CommonFuncs.ConstructUri("host:1", "/config/many/"));
             Assert.Equal("https://host/api/index.php/auth", CommonFuncs.ConstructUri("https://host", "auth"));
+            Assert.Equal("https://host/api/index.php/config/7", CommonFuncs.ConstructUri("host/api/index.php", "config", "7"));
             Assert.Equal("a=1&b=x+y%26", CommonFuncs.DictToString(new Dictionary<string, string> { { "a", "1" }, { "b", "x y&" } }));
             Assert.Equal(Vars.CLabelTemplate + "_label1", CommonFuncs.GenReference("lib1"));
             Assert.Equal(Vars.CLabelTemplate + "_box", CommonFuncs.GenReference(Vars.CLabelTemplate + "_box"));

@@ -93,7 +93,9 @@ namespace LabelPrint.Core.Library
             protocol = baseuri.Contains(protocol, StringComparison.OrdinalIgnoreCase) ? string.Empty : protocol;
             iCFMStructure = baseuri.Contains(iCFMStructure, StringComparison.OrdinalIgnoreCase) ? string.Empty : iCFMStructure;
 
-            return protocol + baseuri + "/" + iCFMStructure;
+            // A base that already holds the script path gets no trailing slash, so joined parts
+            // don't meet in a double slash.
+            return protocol + baseuri + (iCFMStructure.Length > 0 ? "/" + iCFMStructure : string.Empty);
         }
 
         /// <summary>

@@ -31,12 +31,15 @@ namespace LabelPrint.Core.Library
                 if (MappingTo == "ResultSet")
                     continue;
 
-                // Only properties that appear in some placeholder form get resolved, so unused
-                // fields are never reported missing.
-                if (!html.Contains("{{" + MappingTo + "}}", StringComparison.OrdinalIgnoreCase)
+                // Only properties that appear in some placeholder form that ReplaceByPatterns
+                // replaces get resolved ("{x}" also finds "{{x}}"), so unused fields are never
+                // reported missing.
+                if (!html.Contains("{" + MappingTo + "}", StringComparison.OrdinalIgnoreCase)
                     && !html.Contains("{{labelqueue." + MappingTo + "}}", StringComparison.OrdinalIgnoreCase)
-                    && !html.Contains("{{" + property.Name + "}}", StringComparison.OrdinalIgnoreCase)
-                    && !html.Contains("{{labelqueue." + property.Name + "}}", StringComparison.OrdinalIgnoreCase))
+                    && !html.Contains("{{" + Vars.CLibrary + "." + MappingTo + "}}", StringComparison.OrdinalIgnoreCase)
+                    && !html.Contains("{" + property.Name + "}", StringComparison.OrdinalIgnoreCase)
+                    && !html.Contains("{{labelqueue." + property.Name + "}}", StringComparison.OrdinalIgnoreCase)
+                    && !html.Contains("{{" + Vars.CLibrary + "." + property.Name + "}}", StringComparison.OrdinalIgnoreCase))
                 {
                     continue;
                 }
@@ -100,8 +103,8 @@ namespace LabelPrint.Core.Library
 
         #region Dictionary mapper
         /// <summary>
-        /// Maps queue column names to response property names, ignoring case; unknown names pass
-        /// through unchanged.
+        /// Maps response property names to their queue column names, ignoring case; unknown names
+        /// pass through unchanged.
         /// </summary>
         private static string MappedField(string field)
         {
@@ -121,9 +124,9 @@ namespace LabelPrint.Core.Library
                 "QueueID"
             };
 
-            var index = MappingFrom.FindIndex(s => s.ToLower() == field.ToLower());
+            var index = MappingTo.FindIndex(s => s.ToLower() == field.ToLower());
             if (index != -1)
-                return MappingTo[index];
+                return MappingFrom[index];
             else
                 return field;
         }
