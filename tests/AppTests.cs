@@ -3,7 +3,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using System.Threading.Tasks;
 using APIClient.Library;
 using LabelPrint.Core.Library;
@@ -11,6 +13,8 @@ using LabelPrint.Library;
 using LabelPrint.Model.Entity;
 using LabelPrint.Model.UserModel;
 using LabelPrint.Services;
+using LabelPrint.Views;
+using Microsoft.Web.WebView2.WinForms;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Xunit;
@@ -46,6 +50,20 @@ namespace LabelPrint.Tests
                 Registry.ClassesRoot.DeleteSubKeyTree("LpTestFile");
                 File.Delete(file);
                 File.Delete(other);
+            }
+        }
+
+        [Fact]
+        public void TheLabelTabShowsAnAddressOnceItIsWhole()
+        {
+            using (var form = new LabelForm(Vars.TabIndexEnum.Label))
+            {
+                T Field<T>(string name) => (T)typeof(LabelForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var box = Field<RichTextBox>("rtxthtml");
+                // Each keystroke changes the text: a partly typed address is passed over.
+                box.Text = "http";
+                box.Text = "https://localhost/label";
+                Assert.Equal(new Uri("https://localhost/label"), Field<WebView2>("wvLabel").Source);
             }
         }
 

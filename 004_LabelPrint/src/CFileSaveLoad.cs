@@ -92,13 +92,16 @@ namespace LabelPrint
 
                 //CApplicationSetting型にデシリアライズ
                 settings = serializer.Deserialize(fs);
-                // Close is only reached on success; if Deserialize throws, the stream stays open
-                // until it is collected.
                 fs.Close();
             }
             catch (Exception e)
             {
                 Console.WriteLine("Exception:{0}", e.ToString());
+            }
+            finally
+            {
+                // Closed also when Deserialize throws, so the file is not left locked.
+                fs?.Close();
             }
 
             // After a failed read, settings is still null, so the caller gets null, the same as

@@ -32,9 +32,9 @@ namespace LabelPrint
 
             try
             {
-                //zipファイルを開く
-                FileStream fileStreamIn = new FileStream(zipPath, FileMode.Open, FileAccess.Read, FileShare.Read);
-                ZipInputStream zipInStream = new ZipInputStream(fileStreamIn);
+                //zipファイルを開く (both are disposed on every path, failures included)
+                using FileStream fileStreamIn = new FileStream(zipPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+                using ZipInputStream zipInStream = new ZipInputStream(fileStreamIn);
 
                 ZipEntry entry;
 
@@ -51,7 +51,6 @@ namespace LabelPrint
             }
             catch (Exception ex)
             {
-                // On failure the streams are not closed here.
                 return "NG";
             }
         }
@@ -74,9 +73,9 @@ namespace LabelPrint
             bool ok = false;
             try
             {
-                //zipファイルを開く
-                FileStream fileStreamIn = new FileStream(zipPath, FileMode.Open, FileAccess.Read, FileShare.Read);
-                ZipInputStream zipInStream = new ZipInputStream(fileStreamIn);
+                //zipファイルを開く (both are disposed on every path, failures included)
+                using FileStream fileStreamIn = new FileStream(zipPath, FileMode.Open, FileAccess.Read, FileShare.Read);
+                using ZipInputStream zipInStream = new ZipInputStream(fileStreamIn);
 
                 ZipEntry entry;
                 while ((entry = zipInStream.GetNextEntry()) != null)
@@ -109,7 +108,7 @@ namespace LabelPrint
                         System.IO.Directory.CreateDirectory(dirName);
 
                         //解凍主メイン処理？
-                        FileStream fileStreamOut = new FileStream(outName, FileMode.Create, FileAccess.Write, FileShare.Write);
+                        using FileStream fileStreamOut = new FileStream(outName, FileMode.Create, FileAccess.Write, FileShare.Write);
                         byte[] buf = new byte[2048];
                         int r;
 
@@ -150,8 +149,8 @@ namespace LabelPrint
                     MessageBoxIcon.Error);
 
 
-                // On any failure the archive is kept, the streams are not closed here, and the
-                // user sees a message box.
+                // On any failure the archive is kept, the streams are closed, and the user sees a
+                // message box.
                 return "NG";
             }
 

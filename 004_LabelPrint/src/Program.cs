@@ -23,9 +23,9 @@ namespace LabelPrint
 
             //呼出し対象の拡張子
             string lpFile = @"C:\test.fkt";
-            //結果格納用バッファ
+            //結果格納用バッファ (MAX_PATH characters, as FindExecutable requires)
             StringBuilder lpResult =
-                new StringBuilder(255);
+                new StringBuilder(260);
 
             //FindExecutable API を呼び出す
             int ret = FindExecutable(lpFile,

@@ -146,8 +146,8 @@ namespace LabelPrint.Library
 
         /// <summary>
         /// Checks the API token first and then the printer setup, offering the configuration
-        /// dialogs when either is missing. A successful silent token refresh returns true at once,
-        /// so the printer check is not reached on that call.
+        /// dialogs when either is missing. A successful silent token refresh goes on to the
+        /// printer check.
         /// </summary>
         public static async Task<bool> EnsureConfiguration(Form fm, RichTextBox rtxt, bool apion = true, bool printeron = true)
         {
@@ -161,7 +161,7 @@ namespace LabelPrint.Library
                     ApiConfigService apiConfigService = new(new CryptLib("CRYPT_KEY_PLACEHOLDER"), new APIProcCALRALIA<UserCredential>());
                     if (await apiConfigService.RefreshToken())
                     {
-                        return true;
+                        return await EnsureConfiguration(fm, rtxt, false, printeron);
                     }
                 }
 
@@ -239,7 +239,8 @@ namespace LabelPrint.Library
             }
             finally
             {
-                apiconfig.Close();
+                // A form shown with ShowDialog is not disposed by closing it.
+                apiconfig?.Dispose();
                 fm.Visible = true;
             }
         }
@@ -276,10 +277,11 @@ namespace LabelPrint.Library
             }
             catch (Exception err)
             {
-                // An inner exception mentioning "token" re-runs the API configuration only, then
-                // retries this method. Each retry goes through the same path.
+                // An inner exception mentioning "token" drops the refused token and re-runs the API
+                // configuration only, then retries this method; each retry needs a new sign-in.
                 if (err.InnerException != null && err.InnerException.Message.ToLower().Contains("token"))
                 {
+                    Vars.gApiConfig.AuthCode = string.Empty;
                     if (await EnsureConfiguration(fm, rtxt, true, false))
                     {
                         return await ConfigurePrinter(fm, rtxt);
@@ -291,19 +293,19 @@ namespace LabelPrint.Library
             }
             finally
             {
-                printerconfig?.Close();
+                printerconfig?.Dispose();
                 fm.Visible = true;
             }
         }
 
         /// <summary>
-        /// Offers configuration when no installed printers are listed or the template has no
-        /// assignment for the depot. Only an explicit No stops here.
+        /// Offers configuration when no installed printers are listed, the depot has no entry or the
+        /// template has no assignment for it. Only an explicit No stops here.
         /// </summary>
         public static async Task<bool> EnsurePrinterConfig(string templatename, Form fm = null, RichTextBox rtxt = null)
         {
             if (Vars.gPrinterConfig.Printers.Count == 0 ||
-                !GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot).Labels.ContainsKey(templatename))
+                GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot)?.Labels.ContainsKey(templatename) != true)
             {
                 if (MessageBox.Show($"No printer found for this template ('{templatename}'). Go to configuration now?", "PrinterName Configuration",
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
@@ -319,8 +321,8 @@ namespace LabelPrint.Library
 
             // If the template is still unassigned, the check runs again with the same form and text box,
             // so the prompt repeats until it is assigned or the user answers No.
-            return GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot).Labels
-                .ContainsKey(templatename) || await EnsurePrinterConfig(templatename, fm, rtxt);
+            return GetLQPrinterBaseByDepot(Vars.gApiConfig.Depot)?.Labels
+                .ContainsKey(templatename) == true || await EnsurePrinterConfig(templatename, fm, rtxt);
         }
 
         /// <summary>

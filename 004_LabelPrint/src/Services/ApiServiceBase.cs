@@ -385,7 +385,8 @@ namespace LabelPrint.Services
                     if (item.Key == Vars.CLibrary)
                     {
                         var valueContent = JsonConvert.DeserializeObject<Dictionary<string, string>>((item.Value ?? "").ToString());
-                        foreach (var v in valueContent.ToList())
+                        // A null library object has no fields to bind.
+                        foreach (var v in (valueContent ?? new Dictionary<string, string>()).ToList())
                         {
                             if (v.Value == null)
                                 ErrLogger.LogMessage($"Field '{v.Key}' is null for Label '{resobj.TemplateName}'.");
@@ -575,7 +576,7 @@ namespace LabelPrint.Services
             if (pagedResults.ToList().Count != 0)
             {
                 var result = pagedResults.ToList().Find(s => s.reference == reference);    // 'reference' in SQL database is the unique field.
-                cfgId = result.configID;
+                cfgId = result?.configID ?? 0;
             }
             return cfgId;
         }

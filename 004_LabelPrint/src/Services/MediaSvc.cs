@@ -8,16 +8,15 @@ namespace LabelPrint.Services
     public class MediaSvc : IMediaSvc
     {
         /// <summary>
-        /// Returns null for malformed base64 or undecodable image data instead of throwing.
+        /// Returns null for malformed base64 or undecodable image data instead of throwing. The
+        /// image keeps its stream open, as GDI+ reads from it for the image's lifetime.
         /// </summary>
         public Image ConvBase64ToImage(string base64str)
         {
             try
             {
-                using (MemoryStream memstream = new(Convert.FromBase64String(base64str)))
-                {
-                    return Image.FromStream(memstream);
-                }
+                MemoryStream memstream = new(Convert.FromBase64String(base64str));
+                return Image.FromStream(memstream);
             }
             catch
             {

@@ -165,7 +165,7 @@ namespace LabelPrint.Views
             // is left unchanged.
             if (tp.Height > 280 || tp.Width > 280)
             {
-                var g = this.CreateGraphics();
+                using var g = this.CreateGraphics();
                 tp.Width = (float)Math.Floor(tp.Width / g.DpiX * 25.4);
                 tp.Height = (float)Math.Floor(tp.Height / g.DpiY * 25.4);
             }
@@ -221,16 +221,16 @@ namespace LabelPrint.Views
                ErrLogger.ShowMessage(ex);
                 return false;
             }
-            finally { apifrom.Close(); this.Visible = true; }
+            finally { apifrom?.Dispose(); this.Visible = true; }
         }
 
         private void DisplayInWV2(Microsoft.Web.WebView2.WinForms.WebView2 wv, string content)
         {
-            // Text starting with "http", in any case, is loaded as a URL. Anything else is
-            // rendered as HTML.
+            // Text starting with "http", in any case, is loaded as a URL, once it is a whole
+            // address (it may still be being typed). Anything else is rendered as HTML.
             if (content.ToLower().StartsWith("http"))
             {
-                DisplayLabel(wv, new Uri(content));
+                DisplayLabel(wv, Uri.TryCreate(content, UriKind.Absolute, out Uri uri) ? uri : null);
                 return;
             }
             DisplayLabel(wv, content);
@@ -288,10 +288,9 @@ namespace LabelPrint.Views
                 if (i != -1)
                 {
                     gPrinterConfig.LQPrinters[i].Labels.Remove(tp.TemplateName);
-                    // When the depot's queue is found, isok is replaced by the printer-config
-                    // update result. The message below then reports that update rather than the
-                    // delete call.
-                    isok = await apisvc.UpdatePrinterConfig(gPrinterConfig.LQPrinters);
+                    // When the depot's queue is found, the message below reports success only if
+                    // both the delete call and the printer-config update succeeded.
+                    isok &= await apisvc.UpdatePrinterConfig(gPrinterConfig.LQPrinters);
                 }
                 System.Windows.Forms.MessageBox.Show("Template '" + tp.TemplateName + "' deletion " + (isok ? "was successfully!" : "was failed!"), "Delete", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // With no name passed, the first remaining template is selected.
@@ -305,7 +304,7 @@ namespace LabelPrint.Views
         private Model.ConfigModel.Template ManageTemplate(Model.ConfigModel.Template temp)
         {
             // The form is created before the try, so the finally block always has an instance to
-            // close.
+            // dispose.
             TemplateForm frmtempedit = new TemplateForm();
             try
             {
@@ -316,7 +315,7 @@ namespace LabelPrint.Views
                 frmtempedit.TemplateOne = temp;
                 return (frmtempedit.ShowDialog() == System.Windows.Forms.DialogResult.OK) ? frmtempedit.TemplateOne : null; ;
             }
-            finally { frmtempedit.Close(); this.Visible = true; }
+            finally { frmtempedit.Dispose(); this.Visible = true; }
         }
 
         private async void btnEditTemplate_Click(object sender, EventArgs e)
