@@ -873,7 +873,7 @@ System.ComponentModel.Description( "RSSExpandedStacked固有の設定" )]
 
 			bar.FixLength = m_FixLength;
 			bar.LeftQuiet = BarCodeBase.ConvertMilliMetric( m_Quiet.Left, ( ( System.Drawing.Point )Dpi ).X );
-			bar.RightQuiet = BarCodeBase.ConvertMilliMetric( m_Quiet.Right, ( ( System.Drawing.Point )Dpi ).Y );
+			bar.RightQuiet = BarCodeBase.ConvertMilliMetric( m_Quiet.Right, ( ( System.Drawing.Point )Dpi ).X );
 			if( bar.LeftQuiet == -1 || bar.RightQuiet == -1 )
 			{
 				bar.LeftQuiet = bar.RightQuiet = -1;

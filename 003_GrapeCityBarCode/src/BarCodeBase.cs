@@ -41,7 +41,12 @@ namespace GrapeCity.BarCode
             set
             {
                 m_Value = value;
-                if (m_Value.GetType() == typeof(System.Byte[]))
+                if (m_Value == null)
+                {
+                    // No value leaves no symbol, so conversion stops with NotHaveValue.
+                    m_Symbol = null;
+                }
+                else if (m_Value.GetType() == typeof(System.Byte[]))
                 {
                     //バイナリ
                     m_IsBinary = true;
@@ -337,8 +342,10 @@ namespace GrapeCity.BarCode
             DpiX = olddpix;
             DpiY = olddpiy;
 
-            //Bitmap（モノクロ）に変換
-            return ConvertBitmap(bmpTemp, ForeColor, BackColor);
+            //Bitmap（モノクロ）に変換 (the 24-bit bitmap and its Graphics are released afterwards)
+            using (bmpTemp)
+            using (m_Graphics)
+                return ConvertBitmap(bmpTemp, ForeColor, BackColor);
         }
 
         /// <summary>
@@ -355,7 +362,7 @@ namespace GrapeCity.BarCode
             lock (s_CreateMetafileSync)
             {
                 // The screen Graphics only supplies the reference DC for the metafile.
-                Graphics g = Graphics.FromHwnd(IntPtr.Zero);
+                using Graphics g = Graphics.FromHwnd(IntPtr.Zero);
 
                 // When flg is false, the sizes from an earlier AdjustSize call are reused as they
                 // are.
@@ -368,16 +375,23 @@ namespace GrapeCity.BarCode
                 }
 
                 IntPtr hdc = g.GetHdc();
-                metafile = new Metafile(hdc, EmfType.EmfOnly);
-                m_Graphics = Graphics.FromImage(metafile);
+                try
+                {
+                    metafile = new Metafile(hdc, EmfType.EmfOnly);
+                    m_Graphics = Graphics.FromImage(metafile);
 
-                //バーコードイメージを描画
-                DrawImage(false);
+                    //バーコードイメージを描画
+                    DrawImage(false);
 
-                // The metafile Graphics is disposed before the reference HDC is released, which
-                // completes the recording first.
-                m_Graphics.Dispose();
-                g.ReleaseHdc(hdc);
+                    // The metafile Graphics is disposed before the reference HDC is released, which
+                    // completes the recording first.
+                    m_Graphics.Dispose();
+                }
+                finally
+                {
+                    // Released also when drawing throws.
+                    g.ReleaseHdc(hdc);
+                }
             }
             return metafile;
         }
@@ -643,7 +657,7 @@ namespace GrapeCity.BarCode
         /// <param name="pos">描画する位置</param>
         protected void DrawCharCenter(int x, int y, int spc, Char ch, Font font, MessagePos pos)
         {
-            Graphics g = Graphics.FromHwnd(IntPtr.Zero);
+            using Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             //w-start Javaの浮動小数計算処理で、機種によって計算途中に誤差が出るため
             //    ドキュメント入れ替えのときに計算互換をとるようにします。
             SizeF size = g.MeasureString(
@@ -697,7 +711,7 @@ namespace GrapeCity.BarCode
                 if (mpos == MessagePos.Right) xstart = xstart + width - size.Width;
                 if (mpos == MessagePos.Even)
                 {   //位置文字均等
-                    Graphics g = Graphics.FromHwnd(IntPtr.Zero);
+                    using Graphics g = Graphics.FromHwnd(IntPtr.Zero);
                     int chrcnt = val.Length, spc;
                     // The spare width is shared equally among the characters. For example, width
                     // 10000, text 7000 and 3 characters give spc 1000, and the first character
@@ -817,19 +831,22 @@ namespace GrapeCity.BarCode
                     break;
             }
             //背景色を描画
+            using SolidBrush backBrush = new SolidBrush(BackColor);
             if (DpiX != -1)
             {
                 // The background fills the whole unrotated area, including any trial band, before
                 // the subclass draws on top of it.
-                m_Graphics.FillRectangle(new SolidBrush(BackColor), new Rectangle(0, 0, m_AllSize.Width, m_AllSize.Height));
+                m_Graphics.FillRectangle(backBrush, new Rectangle(0, 0, m_AllSize.Width, m_AllSize.Height));
             }
             else
             {
-                m_Graphics.FillRectangle(new SolidBrush(BackColor), new RectangleF(0, 0, (float)m_AllSize.Width / 1000, (float)m_AllSize.Height / 1000));
+                m_Graphics.FillRectangle(backBrush, new RectangleF(0, 0, (float)m_AllSize.Width / 1000, (float)m_AllSize.Height / 1000));
             }
   
             //継承先の処理を実行
             OnDrawImage();
+            // The bar brush serves this draw only.
+            m_BarBrush.Dispose();
         }
         #endregion
 
@@ -932,7 +949,7 @@ namespace GrapeCity.BarCode
         /// <returns>文字列のサイズを表すオブジェクト</returns>
         protected Size GetFontSize(string val)
         {
-            Graphics g = Graphics.FromHwnd(IntPtr.Zero);
+            using Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             Size size = new Size(0, 0);
 
             // Lines are split the same way as in DrawMessage, so the measured size matches the
@@ -977,7 +994,7 @@ namespace GrapeCity.BarCode
         /// <returns>文字列左側の空白幅</returns>
         protected int GetLeftSpace()
         {
-            Graphics g = Graphics.FromHwnd(IntPtr.Zero);
+            using Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             SizeF size = g.MeasureString("X", MessageFont);
             //w-start    Javaの浮動小数計算処理で、機種によって計算途中に誤差が出るため
             //ドキュメント入れ替えのときに計算互換をとるようにします。

@@ -713,15 +713,28 @@ namespace GrapeCity.BarCode
 			// another rebuild while this one is running.
 			m_NewSize = true;
 			m_Error = null;
-			// Cleared first so that, when creation returns no image, OnPaint does not draw a stale
-			// barcode.
+			// Cleared (and released) first so that, when creation returns no image, OnPaint does
+			// not draw a stale barcode.
+			if(m_Image != null)
+				m_Image.Dispose();
 			m_Image = null;
-			barCode = m_BarCode.CreateBarcode();
-			m_Image = barCode.CreateMetafile(true);
+			try
+			{
+				barCode = m_BarCode.CreateBarcode();
+				m_Image = barCode.CreateMetafile(true);
+			}
+			catch(Exception ex)
+			{
+				// OnPaint draws the error text instead of the barcode.
+				m_Error = ex.Message;
+			}
 			if(m_Image == null)
 			{
 				// Flag is cleared on this early return as well; otherwise OnResize and BarSize
-				// would stay blocked.
+				// would stay blocked. Without an image m_Error is set (empty when there is no
+				// message), so the Refresh below paints it instead of rebuilding from OnPaint.
+				if(m_Error == null)
+					m_Error = "";
 				m_NewSize = false;
 				Refresh();
 				return;

@@ -31,6 +31,8 @@ namespace GrapeCity.BarCode.Options
 
 		public ITF()
 		{
+			// Bearer bars are on by default, as the string constructor and DefaultValue say.
+			m_BearerBar = true;
 		}
 
 		/// <summary>
@@ -57,7 +59,8 @@ namespace GrapeCity.BarCode.Options
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			// Equal objects have equal text, so the hash follows the text.
+			return ToString().GetHashCode();
 		}
 
 		/// <summary>

@@ -102,21 +102,21 @@ namespace GrapeCity.BarCode.ValueType
             get { return m_X; }
             set 
 			{
-                m_X = value;
                 // An empty X also clears Y on the field, so the pair stays consistent.
-                if (m_X == null || m_X == "")
+                if (value == null || value == "")
                 {
                     m_Y = "";
                 }
 				else
 				{
-					// Text that is not an integer throws and leaves m_X holding the raw text.
+					// Text that is not an integer throws and leaves m_X as it was.
 					// Valid text is normalized, e.g. "+05" becomes "5".
-					int iVal = int.Parse(m_X, CultureInfo.CurrentCulture);
+					int iVal = int.Parse(value, CultureInfo.CurrentCulture);
 
-					m_X = iVal.ToString(CultureInfo.CurrentCulture);
+					value = iVal.ToString(CultureInfo.CurrentCulture);
 
 				}
+                m_X = value;
                 NotifyChangeValue();
             }
         }
@@ -132,14 +132,14 @@ namespace GrapeCity.BarCode.ValueType
             get { return m_Y; }
             set 
 			{ 
-				m_Y = value;
-                if (m_Y != null && m_Y != "")
+                if (value != null && value != "")
 				{
-					int iVal = int.Parse(m_Y, CultureInfo.CurrentCulture);
+					int iVal = int.Parse(value, CultureInfo.CurrentCulture);
 
-					m_Y = iVal.ToString(CultureInfo.CurrentCulture);
+					value = iVal.ToString(CultureInfo.CurrentCulture);
 
 				}
+				m_Y = value;
                 NotifyChangeValue();
             }
         }

@@ -105,26 +105,26 @@ namespace GrapeCity.BarCode.ValueType
 
             set
             {
-                m_DpiX = value;
                 // Clearing DpiX also clears DpiY, so a lone Y value never survives.
-                if (m_DpiX == null || m_DpiX == "")
+                if (value == null || value == "")
                 {
                     m_DpiY = "";
                 }
                 else
                 {
                     // Bad text throws FormatException or OverflowException from int.Parse, and
-                    // values below 1 throw BarCodeException. m_DpiX keeps the rejected text,
-                    // because it was assigned before the check.
-                    int iVal = int.Parse(m_DpiX, CultureInfo.CurrentCulture);
+                    // values below 1 throw BarCodeException. m_DpiX keeps its old value, because
+                    // it is assigned after the check.
+                    int iVal = int.Parse(value, CultureInfo.CurrentCulture);
 
                     if (iVal < 1)
                         throw new BarCodeException(BarCodeException.EnumErrorCode.ParameterError);
                     // Keeps the number text, e.g. " 0300" becomes "300", so ToString and Equals
                     // compare canonical values.
-                    m_DpiX = iVal.ToString(CultureInfo.CurrentCulture);
+                    value = iVal.ToString(CultureInfo.CurrentCulture);
 
                 }
+                m_DpiX = value;
                 NotifyChangeValue();
             }
         }
@@ -141,18 +141,18 @@ namespace GrapeCity.BarCode.ValueType
             get { return m_DpiY; }
             set
             {
-                m_DpiY = value;
                 // DpiY does not check that DpiX is set, but ToString and the Point cast ignore it
-                // when DpiX is empty.
-                if (m_DpiY != null && m_DpiY != "")
+                // when DpiX is empty. Rejected text is never stored.
+                if (value != null && value != "")
                 {
-                    int iVal = int.Parse(m_DpiY, CultureInfo.CurrentCulture);
+                    int iVal = int.Parse(value, CultureInfo.CurrentCulture);
 
                     if (iVal < 1)
                         throw new BarCodeException(BarCodeException.EnumErrorCode.ParameterError);
-                    m_DpiY = iVal.ToString(CultureInfo.CurrentCulture);
+                    value = iVal.ToString(CultureInfo.CurrentCulture);
 
                 }
+                m_DpiY = value;
                 NotifyChangeValue();
             }
         }

@@ -59,7 +59,8 @@ namespace GrapeCity.BarCode.ValueType
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Derived from the compared text, so equal instances hash alike.
+            return ToString().GetHashCode();
         }
 
         public override string ToString()

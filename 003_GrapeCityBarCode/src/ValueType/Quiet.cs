@@ -63,8 +63,8 @@ namespace GrapeCity.BarCode.ValueType
 
         public override int GetHashCode()
         {
-            // Not derived from the compared text, so two equal instances may hash differently.
-            return base.GetHashCode();
+            // Derived from the compared text, so equal instances hash alike.
+            return ToString().GetHashCode();
         }
 
 
@@ -77,7 +77,7 @@ namespace GrapeCity.BarCode.ValueType
         }
 
 
-        string m_Left;
+        string m_Left = "";
 
         [
         Description("左側のクワイエットゾーンを取得または設定します。"),
@@ -97,7 +97,7 @@ namespace GrapeCity.BarCode.ValueType
         }
 
 
-        string m_Right;
+        string m_Right = "";
 
         [
         Description("右側のクワイエットゾーンを取得または設定します。"),
