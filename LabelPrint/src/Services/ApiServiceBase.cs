@@ -83,8 +83,7 @@ namespace LabelPrint.Services
                 ds.Uri = CommonFuncs.ConstructUri(Vars.gApiConfig.APIBaseUri, Vars.gApiConfig.APIQueueRoute);
 
                 /* Send Request*/
-                var response = await api.GetRequest(ds);
-                return response;
+                return await api.GetRequest(ds);
             }
             catch (UnauthorizedAccessException)
             {
@@ -119,7 +118,7 @@ namespace LabelPrint.Services
                 ServiceDS dsDelQueue = new ServiceDS
                 {
                     AuthCode = Vars.gApiConfig.AuthCode,
-                    Uri = CommonFuncs.ConstructUri(new string[] { Vars.gApiConfig.APIBaseUri, Vars.gApiConfig.APIQueueDeleteRoute }),
+                    Uri = CommonFuncs.ConstructUri(Vars.gApiConfig.APIBaseUri, Vars.gApiConfig.APIQueueDeleteRoute),
                     HttpVerb = "POST",
                     Content_Type = "application/x-www-form-urlencoded",
                     KVP = new Dictionary<string, string>
@@ -162,8 +161,7 @@ namespace LabelPrint.Services
             var results = await api.GetRequest(_serviceDS);
             foreach (var result in results.Where(s => s.reference.StartsWith(Vars.CLabelTemplate + "_")))
             {
-                var tmpStr = result.content;
-                var curTemplate = _json.JsonToEntity(tmpStr);
+                var curTemplate = _json.JsonToEntity(result.content);
                 if (curTemplate != null)
                 {
                     // The id lives on the config row, not inside the stored JSON, so it is copied
@@ -337,24 +335,24 @@ namespace LabelPrint.Services
             var lbFieldByTemplate = TemplateBinding.BindAPIResposeToHtml(ref content, resobj);
             labelFields.AddRange(lbFieldByTemplate);
 
-            string myPattern = @"\{\{[^\s}]*\}\}";
-            var movieMatches = LqParser.ParseString(content, myPattern);
-            if (movieMatches.Count == 0 && labelFields.Count == 0)
+            string placeholderPattern = @"\{\{[^\s}]*\}\}";
+            var placeholders = LqParser.ParseString(content, placeholderPattern);
+            if (placeholders.Count == 0 && labelFields.Count == 0)
                 return content;
 
             var fieldList = typeof(APIResponse<FieldEntity>).GetProperties();
-            foreach (var movieMatch in movieMatches)
+            foreach (var placeholder in placeholders)
             {
-                if (!string.IsNullOrEmpty(movieMatch))
+                if (!string.IsNullOrEmpty(placeholder))
                 {
                     // Only the last dot-separated segment is compared with the property names,
                     // case-insensitively. A bare name like "weight" is not qualified, so it is
                     // sent as Vars.CLibrary + ".weight"; a dotted name is sent as written.
-                    var slist = movieMatch.Split('.');  // Items that need to be updated.
-                    var tgtPptName = fieldList.FirstOrDefault(p => p.Name.ToLower() == slist[slist.Length - 1].ToLower());   //Match case insensitive.
+                    var slist = placeholder.Split('.');  // Items that need to be updated.
+                    var matchedProperty = fieldList.FirstOrDefault(p => p.Name.ToLower() == slist[slist.Length - 1].ToLower());   //Match case insensitive.
                     // If Field not in APIResponse<FieldEntity> propertity.
-                    if (tgtPptName == null)
-                        labelFields.Add(slist.Length == 1 ? Vars.CLibrary + "." + movieMatch : movieMatch);
+                    if (matchedProperty == null)
+                        labelFields.Add(slist.Length == 1 ? Vars.CLibrary + "." + placeholder : placeholder);
                 }
             }
             // Nothing to fetch: every placeholder is already covered by APIResponse properties.
@@ -372,12 +370,12 @@ namespace LabelPrint.Services
             };
 
             var jsonStr = await apiProxy.GetRequestJson(_serviceDS);
-            var j_object = JsonConvert.DeserializeObject<Dictionary<string, object>>(jsonStr ?? "");
+            var fieldValues = JsonConvert.DeserializeObject<Dictionary<string, object>>(jsonStr ?? "");
 
             /* Merge data */
-            if (j_object != null)
+            if (fieldValues != null)
             {
-                foreach (var item in j_object.ToList())
+                foreach (var item in fieldValues.ToList())
                 {
                     string dtStr = string.Empty;
                     // Values under the Vars.CLibrary key come back as a nested object. They are
@@ -428,7 +426,7 @@ namespace LabelPrint.Services
             var rslt = await GetTemplate(name);
             if (rslt != null)
             {
-                tpId = (rslt as Template).ConfigID;
+                tpId = rslt.ConfigID;
             }
             return tpId;
         }
@@ -553,7 +551,6 @@ namespace LabelPrint.Services
         {
             // Light-weight function - No need to generate all fields. Only need reference and ID
             IAPIProc<CalraliaConfig> api = new APIProcCALRALIA<CalraliaConfig>();
-            JsonUtility<Template> _json = new JsonUtility<Template>();
             var cfgId = 0;
 
             _serviceDS = new ServiceDS
@@ -615,7 +612,7 @@ namespace LabelPrint.Services
         /// </summary>
         public async Task<LQPrinterBase> GetPrinterConfig(string queueName)
         {
-            var rslt = (await GetPrinterConfigAll());
+            var rslt = await GetPrinterConfigAll();
             if (rslt != null && rslt.Any())
                 return rslt.ToList().Find(l => l.LabelQueue == queueName);
             return null;
@@ -648,7 +645,7 @@ namespace LabelPrint.Services
             if (response == null || !response.Any())
                 return null;
 
-            return JsonConvert.DeserializeObject<IEnumerable<LQPrinterBase>>(response.ToList().Cast<CalraliaConfig>().ToList().FirstOrDefault().content);
+            return JsonConvert.DeserializeObject<IEnumerable<LQPrinterBase>>(response.FirstOrDefault().content);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace LabelPrint.Services
                 // An empty or missing file leaves the current in-memory configuration as it is.
                 if (contents.Length > 0)
                 {
-                    Vars.gPrinterConfig = (PrinterConfig)JsonConvert.DeserializeObject<PrinterConfig>(contents);
+                    Vars.gPrinterConfig = JsonConvert.DeserializeObject<PrinterConfig>(contents);
                 }
                 var template = await apisvc.GetTemplates();
                 if (template == null)
@@ -149,7 +149,7 @@ namespace LabelPrint.Services
                     var config = await apisvc.GetPrinterConfigAll();
                     if (config != null)
                     {
-                        Vars.gPrinterConfig.LQPrinters = config.Cast<LQPrinterBase>().ToList();
+                        Vars.gPrinterConfig.LQPrinters = config.ToList();
                     }
                 }
 
