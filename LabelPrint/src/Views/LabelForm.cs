@@ -199,16 +199,16 @@ namespace LabelPrint.Views
 
         private bool ConfigAPI()
         {
-            LabelPrint.Views.APIConfigForm apifrom = null;
+            LabelPrint.Views.APIConfigForm apiform = null;
             try
             {
                 // This form is hidden while the API dialog is open. The finally block shows it
                 // again.
                 this.Visible = false;
 
-                apifrom = new LabelPrint.Views.APIConfigForm();
+                apiform = new LabelPrint.Views.APIConfigForm();
 
-                if (apifrom.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (apiform.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     commonutils.DisplayApiConfiguration(this.rtxthtml);
                     return true;
@@ -221,7 +221,7 @@ namespace LabelPrint.Views
                ErrLogger.ShowMessage(ex);
                 return false;
             }
-            finally { apifrom?.Dispose(); this.Visible = true; }
+            finally { apiform?.Dispose(); this.Visible = true; }
         }
 
         private void DisplayInWV2(Microsoft.Web.WebView2.WinForms.WebView2 wv, string content)
@@ -313,7 +313,7 @@ namespace LabelPrint.Views
                 // else gives null.
                 this.Visible = false;
                 frmtempedit.TemplateOne = temp;
-                return (frmtempedit.ShowDialog() == System.Windows.Forms.DialogResult.OK) ? frmtempedit.TemplateOne : null; ;
+                return (frmtempedit.ShowDialog() == System.Windows.Forms.DialogResult.OK) ? frmtempedit.TemplateOne : null;
             }
             finally { frmtempedit.Dispose(); this.Visible = true; }
         }
@@ -398,7 +398,7 @@ namespace LabelPrint.Views
                 // Height is passed before width.
                 await printsvc.PrintLabel(this, rtxthtml, tempname, wvprint, tmp.HtmlRaw, h, w );
             }
-            catch(Exception ex) { ErrLogger.ShowMessage(ex); };
+            catch(Exception ex) { ErrLogger.ShowMessage(ex); }
         }
     }
 }
