@@ -160,12 +160,10 @@ namespace APIClient.Library
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
-
                 // The exception text becomes the body, with status 400.
                 return new HttpResponseMessage
                 {
-                    Content = new StringContent(message),
+                    Content = new StringContent(ex.Message),
                     StatusCode = System.Net.HttpStatusCode.BadRequest
                 };
             }
@@ -216,11 +214,9 @@ namespace APIClient.Library
             }
             catch(Exception ex)
             {
-                var message = ex.Message;
-
                 return new HttpResponseMessage
                 {
-                    Content = new StringContent(message),
+                    Content = new StringContent(ex.Message),
                     StatusCode = System.Net.HttpStatusCode.BadRequest
                 };
             }

@@ -243,11 +243,9 @@ namespace APIClient.Library
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
-
                 return new HttpResponseMessage
                 {
-                    Content = new StringContent(message),
+                    Content = new StringContent(ex.Message),
                     StatusCode = System.Net.HttpStatusCode.BadRequest
                 };
             }
@@ -330,11 +328,9 @@ namespace APIClient.Library
             }
             catch (Exception ex)
             {
-                var message = ex.Message;
-
                 return new HttpResponseMessage
                 {
-                    Content = new StringContent(message),
+                    Content = new StringContent(ex.Message),
                     StatusCode = System.Net.HttpStatusCode.BadRequest
                 };
             }

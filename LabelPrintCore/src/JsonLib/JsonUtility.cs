@@ -57,8 +57,7 @@ namespace LabelPrint.Core.JsonLib
             {
                 // Exceptions are swallowed here as well; a null result means either unreadable
                 // text or a JSON null.
-                T t = JsonConvert.DeserializeObject<T>(json);
-                return t;
+                return JsonConvert.DeserializeObject<T>(json);
             }
             catch(System.Exception)
             {

@@ -135,9 +135,7 @@ namespace LabelPrint.Core.Library
         public static Dictionary<string, string> ToDictionary(object ent)
         {
             string jsonresult = JsonConvert.SerializeObject(ent);
-            Dictionary<string, string> dictresult =  JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonresult);
-
-            return dictresult;
+            return JsonConvert.DeserializeObject<Dictionary<string, string>>(jsonresult);
         }
 
         /// <summary>
