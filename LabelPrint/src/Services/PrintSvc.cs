@@ -110,12 +110,12 @@ namespace LabelPrint.Services
                 if (!string.IsNullOrEmpty(lqpb.Labels[templatename].Feed))
                 {
                     PrintDocument pDoc = new();
-                    PaperSource pkind = new()
+                    PaperSource paperSource = new()
                     {
                         SourceName = lqpb.Labels[templatename].Feed
                     };
 
-                    pDoc.DefaultPageSettings.PaperSource = pkind;
+                    pDoc.DefaultPageSettings.PaperSource = paperSource;
                 }
 
                 var status = await wv.CoreWebView2.PrintAsync(printersetting);

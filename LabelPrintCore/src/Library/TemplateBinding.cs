@@ -108,7 +108,7 @@ namespace LabelPrint.Core.Library
         /// </summary>
         private static string MappedField(string field)
         {
-            var MappingFrom = new List<string>
+            var ColumnNames = new List<string>
             {
                 "companyname",
                 "productname",
@@ -116,7 +116,7 @@ namespace LabelPrint.Core.Library
                 "labelqueueID"
             };
 
-            var MappingTo = new List<string>
+            var PropertyNames = new List<string>
             {
                 "Client",
                 "Product",
@@ -124,9 +124,9 @@ namespace LabelPrint.Core.Library
                 "QueueID"
             };
 
-            var index = MappingTo.FindIndex(s => s.ToLower() == field.ToLower());
+            var index = PropertyNames.FindIndex(s => s.ToLower() == field.ToLower());
             if (index != -1)
-                return MappingFrom[index];
+                return ColumnNames[index];
             else
                 return field;
         }
