@@ -58,13 +58,13 @@ namespace LabelPrint
         /// HKCR\ProgID\shell\verb\command. For ".txt" with the verb "open", that is
         /// "&lt;ProgID&gt;\shell\open\command".
         /// </summary>
-        public static string FindAssociatedExecutableFile(string fileName, string extra)
+        public static string FindAssociatedExecutableFile(string fileName, string verb)
         {
             string ret;
 
             string extension = System.IO.Path.GetExtension(fileName);
 
-            Microsoft.Win32.RegistryKey previewCommand;
+            Microsoft.Win32.RegistryKey commandKey;
             Microsoft.Win32.RegistryKey extensionRegistryKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(extension);
             if (extensionRegistryKey == null)
             {
@@ -74,18 +74,18 @@ namespace LabelPrint
             }
             else
             {
-                string extensionFileName = (string)(extensionRegistryKey.GetValue(""));
+                string progId = (string)(extensionRegistryKey.GetValue(""));
                 extensionRegistryKey.Close();
-                previewCommand = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(string.Format("{0}\\shell\\{1}\\command", extensionFileName, extra));
-                if (previewCommand == null)
+                commandKey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(string.Format("{0}\\shell\\{1}\\command", progId, verb));
+                if (commandKey == null)
                 {
                     throw new Exception("見つかりませんでした。");
                 }
             }
 
             // The raw command string is returned and may still hold placeholders such as "%1".
-            ret = (string)(previewCommand.GetValue(""));
-            previewCommand.Close();
+            ret = (string)(commandKey.GetValue(""));
+            commandKey.Close();
             return ret;
         }
 
