@@ -194,19 +194,19 @@ namespace LabelPrint.Services
                 _serviceDS.KVP = new Dictionary<string, string> { { "select", GenSelectedFields(SelectedFields) } };
 
             var result = await api.GetRequestOne(_serviceDS);
-            var tmp = _json.JsonToEntity(result.content);
+            var template = _json.JsonToEntity(result.content);
             // An id that is already stored in the JSON content takes precedence over the row's
             // configID.
-            if (tmp != null && tmp.ConfigID == 0)
-                tmp.ConfigID = result.configID;
-            return tmp;
+            if (template != null && template.ConfigID == 0)
+                template.ConfigID = result.configID;
+            return template;
         }
 
         public async Task<ITemplate> GetTemplate(string templateName)
         {
             IAPIProc<CalraliaConfig> api = new APIProcCALRALIA<CalraliaConfig>();
             JsonUtility<Template> _json = new JsonUtility<Template>();
-            Template tmp = null;
+            Template template = null;
 
             _serviceDS = new ServiceDS
             {
@@ -228,12 +228,12 @@ namespace LabelPrint.Services
                 var result = pagedResults.ToList().Find(s => s.reference == CommonFuncs.GenReference(templateName));    // 'reference' in SQL database is the unique field.
                 if (result != null)
                 {
-                    tmp = _json.JsonToEntity(result.content);
-                    if (tmp != null && tmp.ConfigID == 0)
-                        tmp.ConfigID = result.configID;
+                    template = _json.JsonToEntity(result.content);
+                    if (template != null && template.ConfigID == 0)
+                        template.ConfigID = result.configID;
                 }
             }
-            return tmp;
+            return template;
         }
 
         public async Task<bool> UpdateTemplate(Template template)
@@ -486,7 +486,7 @@ namespace LabelPrint.Services
             };
 
             var content = JsonConvert.SerializeObject(printerConfigs);
-            var template2Write = new CalraliaConfig
+            var config2Write = new CalraliaConfig
             {
                 reference = Vars.CPrinterConfigRef,
                 content = content,
@@ -494,7 +494,7 @@ namespace LabelPrint.Services
             };
             _serviceDS.KVP = new Dictionary<string, string>
             {
-                { "record", JsonConvert.SerializeObject(template2Write) }
+                { "record", JsonConvert.SerializeObject(config2Write) }
             };
 
             var response = await proc.SendRequest(_serviceDS);
@@ -523,7 +523,7 @@ namespace LabelPrint.Services
             };
 
             var content = JsonConvert.SerializeObject(printerConfig);
-            var template2Write = new CalraliaConfig
+            var config2Write = new CalraliaConfig
             {
                 configID = tempConfigId,
                 reference = Vars.CPrinterConfigRef,
@@ -532,7 +532,7 @@ namespace LabelPrint.Services
             };
             _serviceDS.KVP = new Dictionary<string, string>
             {
-                { "record", JsonConvert.SerializeObject(template2Write) }
+                { "record", JsonConvert.SerializeObject(config2Write) }
             };
 
             var response = await proc.SendRequest(_serviceDS);
