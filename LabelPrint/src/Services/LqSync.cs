@@ -31,8 +31,8 @@ namespace LabelPrint.Services
                 {
                     Vars.gPrinterConfig = JsonConvert.DeserializeObject<PrinterConfig>(contents);
                 }
-                var template = await apisvc.GetTemplates();
-                if (template == null)
+                var templates = await apisvc.GetTemplates();
+                if (templates == null)
                 {
                     if (showalert)
                     {
@@ -43,13 +43,13 @@ namespace LabelPrint.Services
                     return false;
                 }
 
-                if (Vars.gPrinterConfig.Templates.Equals(template.Cast<Template>().ToList()))
+                if (Vars.gPrinterConfig.Templates.Equals(templates.Cast<Template>().ToList()))
                 {
                     return true;
                 }
 
                 bool hasupdate = false;
-                foreach (Template tp in template.Cast<Template>().ToList())
+                foreach (Template tp in templates)
                 {
                     // Templates are matched by name only. Equals then decides whether the matched
                     // entry is replaced.
@@ -137,10 +137,10 @@ namespace LabelPrint.Services
 
                 if (syncTemplate)
                 {
-                    var template = await apisvc.GetTemplates();
-                    if (template != null)
+                    var templates = await apisvc.GetTemplates();
+                    if (templates != null)
                     {
-                        Vars.gPrinterConfig.Templates = template.Cast<Template>().ToList();
+                        Vars.gPrinterConfig.Templates = templates.Cast<Template>().ToList();
                     }
                 }
 
