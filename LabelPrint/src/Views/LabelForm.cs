@@ -374,29 +374,29 @@ namespace LabelPrint.Views
             float w=0f, h=0f;
             try
             {
-                Model.ConfigModel.Template tmp = GetSelectedTemplate();
-                if (tmp == null) return;
+                Model.ConfigModel.Template template = GetSelectedTemplate();
+                if (template == null) return;
                 // The server copy wins when it differs from the local one. It is displayed and
                 // printed but not stored back into gPrinterConfig.
-                var storedtmpl = await apisvc.GetTemplate(tmp.TemplateName);
+                var storedtmpl = await apisvc.GetTemplate(template.TemplateName);
                 if(storedtmpl != null)
                 {
-                    Model.ConfigModel.Template s = (Model.ConfigModel.Template)storedtmpl;
-                    if(!s.Equals(tmp) )
+                    Model.ConfigModel.Template stored = (Model.ConfigModel.Template)storedtmpl;
+                    if(!stored.Equals(template) )
                     {
-                        tmp = s;
-                        DisplayTemplateDetail(tmp);
+                        template = stored;
+                        DisplayTemplateDetail(template);
                     }
                 }
 
-                if (tmp != null) 
+                if (template != null) 
                 {
-                    w = tmp.Width; h = tmp.Height;
-                    tempname = tmp.TemplateName;
+                    w = template.Width; h = template.Height;
+                    tempname = template.TemplateName;
                 }
                 IPrintSvc printsvc = new PrintSvc();
                 // Height is passed before width.
-                await printsvc.PrintLabel(this, rtxthtml, tempname, wvprint, tmp.HtmlRaw, h, w );
+                await printsvc.PrintLabel(this, rtxthtml, tempname, wvprint, template.HtmlRaw, h, w );
             }
             catch(Exception ex) { ErrLogger.ShowMessage(ex); }
         }
