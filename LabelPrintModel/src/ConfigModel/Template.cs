@@ -22,18 +22,17 @@ namespace LabelPrint.Model.ConfigModel
         public override bool Equals(object obj)
         {
             // The "is" check also rejects null, so a null obj returns false.
-            if (obj == null || !(obj is Template))
+            if (!(obj is Template other))
             {
                 return false;
             }
-            Template custObj = obj as Template;
             // Floats are compared exactly, so 50.0 and 50.0001 are different sizes.
-            if (this.TemplateName == custObj.TemplateName && this.Height == custObj.Height && this.Width == custObj.Width && this.HtmlRaw == custObj.HtmlRaw)
+            if (this.TemplateName == other.TemplateName && this.Height == other.Height && this.Width == other.Width && this.HtmlRaw == other.HtmlRaw)
             {
                 // Because 0 matches any ID, equality is not transitive. A with ID 0 equals B with
                 // ID 5 and C with ID 7, yet B does not equal C.
-                if (ConfigID == 0 || custObj.ConfigID == 0) return true; //Some local files may not have ConfigID like barcodes
-                return this.ConfigID == custObj.ConfigID;
+                if (ConfigID == 0 || other.ConfigID == 0) return true; //Some local files may not have ConfigID like barcodes
+                return this.ConfigID == other.ConfigID;
             }
             return false;
         }
