@@ -34,8 +34,8 @@ namespace Logger.Library
         {
             try
             {
-                // The timestamp uses local time, e.g. "(2024-...)" is avoided; the form is
-                // "(yyyy-MM-dd HH:mm:ss): message" plus a newline.
+                // The timestamp uses local time; the form is "(yyyy-MM-dd HH:mm:ss): message" plus
+                // a newline.
                 await File.AppendAllTextAsync( Filename, $"({DateTime.Now.ToString( "yyyy-MM-dd HH:mm:ss" )}): {message}{Environment.NewLine}" );
             }
             catch ( Exception )
@@ -49,9 +49,7 @@ namespace Logger.Library
             try
             {
                 // Only the message and type are written; the stack trace is not logged.
-                var err_msg = $"Error: {err.Message} (type: {err.GetType()})";
-
-                await LogError( err_msg );
+                await LogError( $"Error: {err.Message} (type: {err.GetType()})" );
             }
             catch ( Exception )
             {
