@@ -35,12 +35,12 @@ namespace LabelPrint.Core.JsonLib
             {
                 // Any parse failure, including null or malformed text, makes this return null
                 // rather than throw, so callers must check for null.
-                IEnumerable<T> t = JsonConvert.DeserializeObject<IEnumerable<T>>(json);
+                IEnumerable<T> entities = JsonConvert.DeserializeObject<IEnumerable<T>>(json);
                 // The literal "null" deserializes to null, which is passed through unchanged.
-                if (t == null)
+                if (entities == null)
                     return null;
                 else
-                    return t.ToList<T>();
+                    return entities.ToList();
             }
             catch(System.Exception)
             {

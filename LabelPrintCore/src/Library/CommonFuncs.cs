@@ -195,7 +195,7 @@ namespace LabelPrint.Core.Library
         {
             try
             {
-                return dt == null ? false : DateTime.TryParse(dt.ToString(), out var result);
+                return dt == null ? false : DateTime.TryParse(dt.ToString(), out _);
             }
             catch
             {
